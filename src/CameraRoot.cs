@@ -1,0 +1,35 @@
+using DG.Tweening;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Shakes the camera rig on kills and then restores its starting height.
+/// </summary>
+public class CameraRoot : EntityTransform
+{
+    private Vector3 awakePosition;
+
+    private void Awake()
+    {
+        awakePosition = position;
+        Game.Add(this);
+    }
+
+    private void OnDestroy()
+    {
+        Game.Remove(this);
+    }
+
+    public void Shake()
+    {
+        // The shake moves all axes, so the height is reset afterwards to stop drift.
+        transform.DOShakePosition(0.5f, 0.5f, 10, 90f, false, true).OnComplete(ResetHeight);
+    }
+
+    private void ResetHeight()
+    {
+        Vector3 pos = position;
+        pos.y = awakePosition.y;
+        position = pos;
+    }
+}
