@@ -56,6 +56,21 @@ public static partial class Game
         return false;
     }
 
+    /// <summary>
+    /// The first registered object that is a T, or null when none is registered.
+    /// </summary>
+    public static T Get<T>() where T : UnityEngine.Object
+    {
+        for (int i = 0; i < _elements.Count; i++)
+        {
+            if (_elements[i] is T)
+            {
+                return (T)_elements[i];
+            }
+        }
+        return null;
+    }
+
     private static GameData _data;
     /// <summary>
     /// Loaded lazily on first use, then cached; the Unity bool check reloads it if the cached asset

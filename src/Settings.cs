@@ -93,13 +93,13 @@ public class Settings : Panel
 
     private void SetEnglish()
     {
-        Data.language = Language.English;
+        Data.language = (int)Language.English;
         UpdateTexts();
     }
 
     private void SetSpanish()
     {
-        Data.language = Language.Spanish;
+        Data.language = (int)Language.Spanish;
         UpdateTexts();
     }
 
