@@ -126,6 +126,11 @@ namespace UnityEngine
             return null;
         }
 
+        public T[] GetComponents<T>()
+        {
+            return components.FindAll(c => c is T).ConvertAll(c => (T)(object)c).ToArray();
+        }
+
         public T GetComponentInChildren<T>(bool includeInactive = false)
         {
             T[] all = GetComponentsInChildren<T>(includeInactive);
