@@ -8,9 +8,11 @@ public class Level
     private string _name;
     [SerializeField]
     private AudioClip _music;
+    private int _index;
 
     public string name { get { return _name; } }
     public AudioClip music { get { return _music; } }
+    public int index { get { return _index; } }
 
     /// <summary>
     /// Single mode unloads every loaded scene. The name must be a scene in the build.
@@ -58,5 +60,6 @@ public class Level
 
     public void Set(int index)
     {
+        _index = index;
     }
 }

@@ -31,10 +31,8 @@ public class TouchControlsUI : MonoBehaviour, IBeginDragHandler, IDragHandler, I
 	{
 		direction = (end - start);
 		direction = Vector3.ClampMagnitude(direction, _strength);
-		// Screen X and Y become world X and Z.
-		direction = new Vector3(direction.x, 0, direction.y);
-
-		_player.Move(_player.position + direction);
+		// Player.Move takes the offset itself and turns screen X and Y into world X and Z.
+		_player.Move(direction);
 		// At elasticity 5 and 60 fps, start closes about 8% of the gap per frame, so the push
 		// fades while the finger holds still.
 		start = Vector3.Lerp(start, end, Time.deltaTime * _elasticity);
