@@ -264,7 +264,7 @@ public static class Example
                     s.AppendFormat(" playing {0} volume {1}", a.lastPlayed.name, F(a.volume));
                     break;
                 case ParticleSystem p:
-                    s.AppendFormat(" emitted {0}", p.emitted);
+                    s.AppendFormat(p.plays > 0 ? " emitted {0} plays {1}" : " emitted {0}", p.emitted, p.plays);
                     break;
                 case SpriteRenderer sr when sr.enabled:
                     s.AppendFormat(" at {0} color {1}", V(go.transform.position), sr.color);

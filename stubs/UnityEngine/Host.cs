@@ -265,7 +265,6 @@ namespace UnityEngine
                 }
                 foreach (GameObject g in all)
                 {
-                    g.destroyed = true;
                     if (wasActive)
                     {
                         foreach (Component c in g.components)
@@ -284,6 +283,7 @@ namespace UnityEngine
                     {
                         DestroyComponent(c);
                     }
+                    g.destroyed = true;
                     objects.Remove(g);
                 }
                 return;
@@ -306,16 +306,17 @@ namespace UnityEngine
 
         private static void DestroyComponent(Component c)
         {
-            c.destroyed = true;
             if (c is Behaviour b)
             {
                 behaviours.Remove(b);
                 coroutines.RemoveAll(co => co.owner == b);
+                // As in the engine, the behaviour is still a live object (not null) within its OnDestroy.
                 if (b.awoken)
                 {
                     Call(b, "OnDestroy");
                 }
             }
+            c.destroyed = true;
             if (c is Animator a)
             {
                 animators.Remove(a);

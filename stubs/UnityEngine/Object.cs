@@ -22,10 +22,9 @@ namespace UnityEngine
 
         public static bool operator ==(Object a, Object b)
         {
-            bool aNull = !a, bNull = !b;
-            if (aNull || bNull)
+            if (ReferenceEquals(a, null) || ReferenceEquals(b, null))
             {
-                return aNull && bNull;
+                return !a && !b;
             }
             return ReferenceEquals(a, b);
         }
