@@ -6,16 +6,12 @@ namespace UnityEngine
     public sealed class AudioClip : Object
     {
         private int _samples;
-        private int _channels;
         private int _frequency;
 
         private AudioClip()
         {
         }
 
-        public int samples { get { return _samples; } }
-        public int channels { get { return _channels; } }
-        public int frequency { get { return _frequency; } }
         public float length { get { return _frequency > 0 ? (float)_samples / _frequency : 0f; } }
 
         /// <summary>A silent clip of lengthSamples / frequency seconds.</summary>
@@ -24,7 +20,6 @@ namespace UnityEngine
             AudioClip clip = new AudioClip();
             clip.name = name;
             clip._samples = lengthSamples;
-            clip._channels = channels;
             clip._frequency = frequency;
             return clip;
         }

@@ -24,11 +24,6 @@ namespace UnityEngine.Events
             _listeners.Remove(call);
         }
 
-        public void RemoveAllListeners()
-        {
-            _listeners.Clear();
-        }
-
         /// <summary>Listeners added or removed during the call take effect from the next one.</summary>
         public void Invoke()
         {

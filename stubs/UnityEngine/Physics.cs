@@ -15,7 +15,6 @@ namespace UnityEngine
         public Vector3 velocity;
         public Vector3 angularVelocity;
         public float mass = 1f;
-        public bool useGravity;
         public bool isKinematic;
 
         public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
@@ -56,13 +55,11 @@ namespace UnityEngine
 
     public class Collider : Component
     {
-        public bool enabled = true;
         public bool isTrigger;
     }
 
     public class BoxCollider : Collider
     {
-        public Vector3 center;
         public Vector3 size = Vector3.one;
     }
 
@@ -91,16 +88,11 @@ namespace UnityEngine
         }
 
         public Collider collider { get; }
-        public GameObject gameObject { get { return collider.gameObject; } }
-        public Transform transform { get { return collider.transform; } }
     }
 
     public struct RaycastHit
     {
-        public Vector3 point;
         public Vector3 normal;
-        public float distance;
-        public Collider collider;
     }
 
     public static class Physics

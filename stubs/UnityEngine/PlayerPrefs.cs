@@ -80,12 +80,6 @@ namespace UnityEngine
         public static float GetFloat(string key, float defaultValue = 0f) { return values.TryGetValue(key, out object v) && v is float f ? f : defaultValue; }
         public static string GetString(string key, string defaultValue = "") { return values.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
 
-        public static void DeleteKey(string key)
-        {
-            values.Remove(key);
-            Save();
-        }
-
         public static void DeleteAll()
         {
             values.Clear();

@@ -63,12 +63,6 @@ namespace UnityEngine
             }
         }
 
-        public Material sharedMaterial
-        {
-            get { return _materials.Length > 0 ? _materials[0] : null; }
-            set { SetFirst(value); }
-        }
-
         /// <summary>
         /// Per-renderer copies of the materials: each shared one is replaced by a copy at the first
         /// access, and later accesses return the same copies.
@@ -127,8 +121,6 @@ namespace UnityEngine
 
         public Color startColor = Color.white;
         public Color endColor = Color.white;
-        public bool useWorldSpace = true;
-        public bool loop;
 
         public int positionCount
         {
@@ -156,9 +148,6 @@ namespace UnityEngine
     public enum ParticleSystemGradientMode
     {
         Color,
-        Gradient,
-        TwoColors,
-        TwoGradients,
         RandomColor
     }
 
@@ -187,11 +176,6 @@ namespace UnityEngine
             plays++;
         }
 
-        public void Stop()
-        {
-            _isPlaying = false;
-        }
-
         public struct MainModule
         {
             private readonly ParticleSystem _system;
@@ -212,20 +196,17 @@ namespace UnityEngine
         public struct MinMaxGradient
         {
             private ParticleSystemGradientMode _mode;
-            private Color _color;
             private Gradient _gradientMin;
             private Gradient _gradientMax;
 
             public MinMaxGradient(Color color)
             {
                 _mode = ParticleSystemGradientMode.Color;
-                _color = color;
                 _gradientMin = null;
                 _gradientMax = null;
             }
 
             public ParticleSystemGradientMode mode { get { return _mode; } set { _mode = value; } }
-            public Color color { get { return _color; } set { _color = value; } }
             public Gradient gradientMin { get { return _gradientMin; } set { _gradientMin = value; } }
             public Gradient gradientMax { get { return _gradientMax; } set { _gradientMax = value; } }
 
@@ -294,45 +275,11 @@ namespace UnityEngine
             this.alphaKeys = alphaKeys;
         }
 
-        /// <summary>
-        /// Blend interpolates between the keys around time; Fixed takes the first key at or after
-        /// time (the last key past the end).
-        /// </summary>
-        public Color Evaluate(float time)
-        {
-            Color c = Pick(_colorKeys, time, k => k.time, k => k.color, Color.Lerp, Color.white);
-            float a = Pick(_alphaKeys, time, k => k.time, k => k.alpha, Mathf.Lerp, 1f);
-            return new Color(c.r, c.g, c.b, a);
-        }
-
         private static T[] Sorted<T>(T[] keys, Func<T, float> timeOf)
         {
             T[] copy = keys == null ? new T[0] : (T[])keys.Clone();
             Array.Sort(copy, (x, y) => timeOf(x).CompareTo(timeOf(y)));
             return copy;
-        }
-
-        private V Pick<K, V>(K[] keys, float time, Func<K, float> timeOf, Func<K, V> valueOf, Func<V, V, float, V> lerp, V empty)
-        {
-            if (keys.Length == 0)
-            {
-                return empty;
-            }
-            for (int i = 0; i < keys.Length; i++)
-            {
-                float t = timeOf(keys[i]);
-                if (time <= t)
-                {
-                    if (i == 0 || mode == GradientMode.Fixed)
-                    {
-                        return valueOf(keys[i]);
-                    }
-                    float t0 = timeOf(keys[i - 1]);
-                    float f = t > t0 ? (time - t0) / (t - t0) : 1f;
-                    return lerp(valueOf(keys[i - 1]), valueOf(keys[i]), f);
-                }
-            }
-            return valueOf(keys[keys.Length - 1]);
         }
     }
 
@@ -348,24 +295,7 @@ namespace UnityEngine
         public float orthographicSize = 5f;
         public float fieldOfView = 60f;
         public float nearClipPlane = 0.3f;
-        public float farClipPlane = 1000f;
         public Rect rect = new Rect(0f, 0f, 1f, 1f);
-
-        /// <summary>The first enabled camera tagged MainCamera on an active object.</summary>
-        public static Camera main
-        {
-            get
-            {
-                foreach (Camera camera in FindObjectsOfType<Camera>())
-                {
-                    if (camera.enabled && camera.CompareTag("MainCamera"))
-                    {
-                        return camera;
-                    }
-                }
-                return null;
-            }
-        }
 
         /// <summary>Screen point in pixels; z is the distance in front of the camera.</summary>
         public Vector3 ScreenToWorldPoint(Vector3 position)
@@ -400,8 +330,6 @@ namespace UnityEngine
     public class CanvasGroup : Component
     {
         public float alpha = 1f;
-        public bool interactable = true;
-        public bool blocksRaycasts = true;
     }
 
     public static class RenderSettings

@@ -69,9 +69,7 @@ namespace UnityEngine
 
     public enum CursorLockMode
     {
-        None,
-        Locked,
-        Confined
+        None
     }
 
     public static class Cursor
@@ -90,11 +88,6 @@ namespace UnityEngine
         public static void LogFormat(string format, params object[] args)
         {
             Console.WriteLine(format, args);
-        }
-
-        public static void LogWarning(object message)
-        {
-            Console.WriteLine("Warning: " + message);
         }
 
         public static void LogError(object message)

@@ -18,7 +18,6 @@ namespace UnityEngine.SceneManagement
         }
 
         public string name { get; }
-        public bool isLoaded { get { return SceneManager.loaded.Contains(this); } }
     }
 
     public static class SceneManager
@@ -28,8 +27,6 @@ namespace UnityEngine.SceneManagement
         internal static readonly List<Scene> loaded = new List<Scene>();
         internal static readonly Scene dontDestroyScene = new Scene("DontDestroyOnLoad");
         internal static Scene activeScene;
-
-        public static int sceneCountInBuildSettings { get { return _builders.Count; } }
 
         /// <summary>
         /// The build settings' part: the host names a scene and gives the code that builds it.

@@ -112,8 +112,6 @@ namespace UnityEngine
         }
 
         public Vector3 forward { get { return rotation * Vector3.forward; } }
-        public Vector3 right { get { return rotation * Vector3.right; } }
-        public Vector3 up { get { return rotation * Vector3.up; } }
 
         public Vector3 TransformPoint(Vector3 point)
         {
@@ -142,11 +140,6 @@ namespace UnityEngine
             }
         }
 
-        public void LookAt(Transform target)
-        {
-            LookAt(target.position, Vector3.up);
-        }
-
         /// <summary>
         /// Turns by angle degrees about axis, in local space.
         /// </summary>
@@ -156,11 +149,6 @@ namespace UnityEngine
             {
                 localRotation = localRotation * Quaternion.AngleAxis(angle, axis);
             }
-        }
-
-        public void Rotate(Vector3 eulers)
-        {
-            localRotation = localRotation * Quaternion.Euler(eulers);
         }
     }
 

@@ -80,8 +80,6 @@ namespace UnityEngine.UI
         {
         }
 
-        private float _minValue;
-        private float _maxValue = 1f;
         private float _value;
         private SliderEvent _onValueChanged = new SliderEvent();
 
@@ -91,27 +89,7 @@ namespace UnityEngine.UI
             set { _onValueChanged = value; }
         }
 
-        public float minValue
-        {
-            get { return _minValue; }
-            set
-            {
-                _minValue = value;
-                Set(_value);
-            }
-        }
-
-        public float maxValue
-        {
-            get { return _maxValue; }
-            set
-            {
-                _maxValue = value;
-                Set(_value);
-            }
-        }
-
-        /// <summary>Kept within minValue and maxValue; a change invokes onValueChanged.</summary>
+        /// <summary>Kept within 0 and 1, the slider's range; a change invokes onValueChanged.</summary>
         public float value
         {
             get { return _value; }
@@ -120,7 +98,7 @@ namespace UnityEngine.UI
 
         private void Set(float input)
         {
-            float clamped = Mathf.Clamp(input, _minValue, _maxValue);
+            float clamped = Mathf.Clamp01(input);
             if (clamped == _value)
             {
                 return;
@@ -176,7 +154,6 @@ namespace UnityEngine.EventSystems
     public class PointerEventData : BaseEventData
     {
         public Vector2 position { get; set; }
-        public Vector2 delta { get; set; }
         public Vector2 pressPosition { get; set; }
         public Camera pressEventCamera { get; set; }
 
