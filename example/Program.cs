@@ -254,8 +254,8 @@ public static class Example
                 case Slider sl:
                     s.AppendFormat(" value {0}", F(sl.value));
                     break;
-                case Button b when !b.interactable:
-                    s.Append(" not interactable");
+                case Button b:
+                    s.Append(b.interactable ? " button" : " button not interactable");
                     break;
                 case CanvasGroup g:
                     s.AppendFormat(" alpha {0}", F(g.alpha));
