@@ -20,16 +20,19 @@ public static class Play
             UnityEngine.Object.DestroyImmediate(t.gameObject);
         }
         Game.pause = false;
+        Host.exceptions.Clear();
         PlayerPrefs.DeleteAll();
         Example.Start();
     }
 
     /// <summary>
-    /// Runs the commands and gives what they print.
+    /// Runs the commands and gives what they print; no script may throw meanwhile.
     /// </summary>
     public static string Run(params string[] lines)
     {
-        return string.Concat(lines.Select(Example.Run));
+        string output = string.Concat(lines.Select(Example.Run));
+        Assert.Empty(Host.exceptions);
+        return output;
     }
 
     /// <summary>
