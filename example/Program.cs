@@ -13,6 +13,7 @@ public static class Example
 {
     public const float FrameTime = 1f / 60f;
     private static GameObject _pressed;
+    private static PointerEventData _press;
     private static bool _dragging;
 
     public static void Main()
@@ -82,6 +83,7 @@ public static class Example
             case "press":
                 PointerEventData press = Pointer(target, words, 2);
                 _pressed = target;
+                _press = press;
                 _dragging = false;
                 Send<IPointerEnterHandler>(target, h => h.OnPointerEnter(press));
                 Send<IPointerDownHandler>(target, h => h.OnPointerDown(press));
@@ -90,9 +92,12 @@ public static class Example
                 PointerEventData drag = Pointer(target, words, 2);
                 if (!_dragging || _pressed != target)
                 {
+                    // The drag begins where the pointer was pressed on this object, else at its place.
+                    PointerEventData begin = _pressed == target ? _press : Pointer(target, words, 9);
                     _pressed = target;
+                    _press = begin;
                     _dragging = true;
-                    Send<IBeginDragHandler>(target, h => h.OnBeginDrag(Pointer(target, words, 9)));
+                    Send<IBeginDragHandler>(target, h => h.OnBeginDrag(begin));
                 }
                 Send<IDragHandler>(target, h => h.OnDrag(drag));
                 return string.Empty;
@@ -105,13 +110,19 @@ public static class Example
                     Send<IEndDragHandler>(target, h => h.OnEndDrag(release));
                 }
                 _pressed = null;
+                _press = null;
                 _dragging = false;
                 return string.Empty;
             case "slide":
                 target.GetComponent<Slider>().value = Number(words[2]);
                 return string.Empty;
             case "send":
-                SendPhysics(target, words[2], words.Length > 3 ? GameObject.Find(words[3]) : null);
+                GameObject other = words.Length > 3 ? GameObject.Find(words[3]) : null;
+                if (words.Length > 3 && other == null)
+                {
+                    return string.Format("no active object {0}\n", words[3]);
+                }
+                SendPhysics(target, words[2], other);
                 return string.Empty;
         }
         return string.Format("unknown command {0}\n", words[0]);
