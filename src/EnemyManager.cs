@@ -209,6 +209,7 @@ public class EnemyManager : MonoBehaviour
         // Stops pending spawns before killing survivors so no new ones appear mid-reset.
         StopAllCoroutines();
 
+        int wave = Data.wave;
         Enemy[] enemies = FindObjectsOfType<Enemy>();
         Entity entity = null;
         for (int i = 0; i < enemies.Length; i++)
@@ -218,6 +219,10 @@ public class EnemyManager : MonoBehaviour
             // afterwards.
             entity.Hit(entity.maxHealth);
         }
+
+        // When no enemy was still waiting to spawn, the last kill has already started the next
+        // wave through EnemyKilled.
+        if (Data.wave != wave) { return; }
 
         for (int i = 0; i < enemiesCount.Length; i++)
         {
