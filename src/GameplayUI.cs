@@ -78,8 +78,8 @@ public class GameplayUI : MonoBehaviour
 	public void DisplayMessage(string text)
 	{
 		_messageText.text = text;
-		// A new message starts another coroutine without stopping the last, so two fades can
-		// overlap.
+		// A new message stops the last one's fade, so only one sets the alpha.
+		StopAllCoroutines();
 		StartCoroutine(DisplayMessageCo());
 	}
 
