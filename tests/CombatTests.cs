@@ -33,6 +33,7 @@ public class CombatTests
         Shoot();
         Assert.True(Play.Find<ParticleSystem>("ExplosionFX").isPlaying);
         Assert.Null(GameObject.Find("Player"));
+        Assert.Equal("no active object Player\n", Play.Run(EnemyShot));
         Play.Run("wait 0.9");
         Assert.Null(GameObject.Find("DeadUI"));
         Assert.DoesNotContain("video", Play.Log(() => Play.Run("wait 0.2")));
@@ -71,6 +72,31 @@ public class CombatTests
         Assert.Null(GameObject.Find("Enemy2(Clone)"));
         Assert.Equal(3, Data.wave);
         Assert.Equal("Enemies: text \"4\"", Play.Shown("Enemies"));
+    }
+
+    [Fact]
+    public void EndWaveWithEveryEnemySpawnedAdvancesOneWaveAndSpawnsItOnce()
+    {
+        Play.Level();
+        Play.Run("wait 2.8", "send Player EndWave");
+        Assert.Equal(2, Data.wave);
+        Assert.Equal("Wave: text \"2\"", Play.Shown("Wave"));
+        Assert.Equal("Enemies: text \"3\"", Play.Shown("Enemies"));
+        Play.Run("wait 12");
+        Assert.Equal(3, Object.FindObjectsOfType<Enemy>().Length);
+    }
+
+    [Fact]
+    public void AWaveBannerStartedDuringAnothersFadeOutHoldsItsTextAndFadesToZero()
+    {
+        Play.Level();
+        Play.Run("wait 2.2");
+        Assert.InRange(Play.Find<CanvasGroup>("Message").alpha, 0.01f, 0.99f);
+        Play.Run("send Weapon1 OnParticleCollision Enemy1(Clone)", "send Weapon1 OnParticleCollision Enemy1(Clone)");
+        Play.Run("wait 2");
+        Assert.Equal("Message: alpha 1.00", Play.Shown("Message"));
+        Play.Run("wait 20");
+        Assert.Equal("Message: alpha 0.00", Play.Shown("Message"));
     }
 
     [Fact]

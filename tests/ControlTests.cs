@@ -26,7 +26,7 @@ public class ControlTests
     {
         Play.Level();
         Transform p = Game.Get<Player>().transform;
-        Play.Run("drag TouchControls 0 100", "wait 1");
+        Play.Run("press TouchControls 800 500", "drag TouchControls 800 600", "wait 1");
         Assert.True(p.position.z > 5f);
         Assert.Equal(0f, p.position.x);
         Play.Run("release TouchControls", "wait 3");
