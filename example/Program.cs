@@ -95,7 +95,6 @@ public static class Example
                     // The drag begins where the pointer was pressed on this object, else at its place.
                     PointerEventData begin = _pressed == target ? _press : Pointer(target, words, 9);
                     _pressed = target;
-                    _press = begin;
                     _dragging = true;
                     Send<IBeginDragHandler>(target, h => h.OnBeginDrag(begin));
                 }
@@ -110,7 +109,6 @@ public static class Example
                     Send<IEndDragHandler>(target, h => h.OnEndDrag(release));
                 }
                 _pressed = null;
-                _press = null;
                 _dragging = false;
                 return string.Empty;
             case "slide":
