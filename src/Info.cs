@@ -84,7 +84,6 @@ public class Info
         string line = GetLine(tag);
         string[] arr = line.Split(' ');
         string property = GetProperty(arr, propertyTag);
-        // Every '-' in the token is removed, not only a leading one.
         property = RemoveTag(property, propertyTag);
         return Convert<T>(property);
     }
@@ -164,7 +163,7 @@ public class Info
 
     private string RemoveTag(string property, string tag)
     {
-        property = Remove(property, "-");
+        property = property.TrimStart('-');
         return Remove(property, string.Format("{0}:", tag));
     }
 
@@ -205,13 +204,16 @@ public class Info
     }
 
     /// <summary>
-    /// Copies the first "tag:" line and the '-' lines right after it, with '-' removed, into a new
-    /// Info. The tag must occur somewhere in lines.
+    /// Copies the first "tag:" line and the '-' lines right after it, without their leading '-', into a new
+    /// Info, or null when no line has the tag.
     /// </summary>
     public Info GetObject(string tag)
     {
         Info info = new Info();
         int index = IndexOf(lines, tag);
+        if (index == -1)
+            return null;
+
         string line = string.Empty;
         bool found = false;
         for(int i = index;i < lines.Length;i++)
@@ -230,7 +232,7 @@ public class Info
                 if (!StartsWith(lines[i], "-"))
                     break;
 
-                line = Remove(lines[i], "-");
+                line = lines[i].Substring(1);
                 info.text += line + "\n";
             }
         }
@@ -240,7 +242,7 @@ public class Info
 
     /// <summary>
     /// Compares the whole remainder after "tag:", so "enemy:2" matches withValue "2" only when
-    /// nothing else follows on that line.
+    /// nothing else follows on that line. Returns null when no line matches.
     /// </summary>
     public Info GetObject(string tag, string withValue)
     {
@@ -258,6 +260,8 @@ public class Info
             index = i;
             break;
         }
+        if (index == -1)
+            return null;
 
         Info info = new Info();
         string line = string.Empty;
@@ -278,7 +282,7 @@ public class Info
                 if (!StartsWith(lines[i], "-"))
                     break;
 
-                line = Remove(lines[i], "-");
+                line = lines[i].Substring(1);
                 info.text += line + "\n";
             }
         }
@@ -314,7 +318,7 @@ public class Info
                     if (!StartsWith(lines[i], "-"))
                         break;
 
-                    line = Remove(lines[i], "-");
+                    line = lines[i].Substring(1);
                     array[j].text += line + "\n";
                 }
                 index = index + 1;
