@@ -55,9 +55,9 @@ public static partial class Scenes
         Animator pauseAnim = pause.AddComponent<Animator>();
         pauseAnim.SetEvents("Close", "CloseInternal");
         ButtonUI resume = Make.Button("ResumeButton", pause, "Resume", "Continuar");
-        ButtonUI mainTabButton = Make.Button("MainTabButton", pause, "Settings", "Ajustes");
-        ButtonUI settingsTabButton = Make.Button("SettingsTabButton", pause, "Back", "Volver");
-        settingsTabButton.SetActive(false);
+        ButtonUI settingsTabButton = Make.Button("SettingsTabButton", pause, "Settings", "Ajustes");
+        ButtonUI mainTabButton = Make.Button("MainTabButton", pause, "Back", "Volver");
+        mainTabButton.SetActive(false);
         GameObject mainTab = Make.Obj("MainTab", pause);
         GameObject settingsTab = Make.Obj("SettingsTab", pause, false);
         PauseUI pauseUI = Make.Add<PauseUI>(pause, "_anim", pauseAnim,

@@ -16,23 +16,26 @@ public class FadePanelUI : EntityGameObject
 		[SerializeField] FadePanelUI target;
 
 		FadePanelUI owener;
+		OnClick close;
 
 		/// <summary>
-		/// Must run before Close is called, or owener is null.
+		/// Must run before Close is called, or owener is null. The handler is made once here, so
+		/// Unbind removes the same one that Bind added.
 		/// </summary>
 		public void Initialize(FadePanelUI owener)
 		{
 			this.owener = owener;
+			close = Close;
 		}
 
 		public void Bind()
 		{
-			button.onClick += Close;
+			button.onClick += close;
 		}
 
 		public void Unbind()
 		{
-			button.onClick -= Close;
+			button.onClick -= close;
 		}
 
 		public void Close()
@@ -85,9 +88,9 @@ public class FadePanelUI : EntityGameObject
 
 	public void Open()
 	{
-		// Open is skipped on an already active panel, so it must be called from OnEnable, where
+		// An inactive panel is not opened and onOpen is not raised, so call it from OnEnable, where
 		// the object is active.
-		if (activeInHierarchy) return;
+		if (!activeInHierarchy) return;
 		_anim.SetTrigger("Open");
 		if (onOpen != null) onOpen();
 	}

@@ -101,16 +101,15 @@ public class PauseUI : GameplayPanelUI
 	}
 
 	/// <summary>
-	/// A true argument hides that tab and its button; OpenMainTab therefore hides the main tab and
-	/// shows settings.
+	/// A true argument shows that tab and hides its button, which only opens the tab already shown.
 	/// </summary>
 	void ToggleTabs(bool main, bool settings)
 	{
 		_settingsButton.SetActive(!settings);
 		_mainButton.SetActive(!main);
 
-		_settingsTab.SetActive(!settings);
-		_mainTab.SetActive(!main);
+		_settingsTab.SetActive(settings);
+		_mainTab.SetActive(main);
 	}
 
 	void OpenMainTab()

@@ -87,10 +87,10 @@ public class ControlTests
     public void AimModeButtonsSaveTheModeAndAutoFireShowsOnlyInAutoFireMode()
     {
         Play.Level();
-        Play.Run("click PauseButton", "click MainTabButton", "click JoystickModeButton", "click ResumeButton", "wait 0.5");
+        Play.Run("click PauseButton", "click SettingsTabButton", "click JoystickModeButton", "click ResumeButton", "wait 0.5");
         Assert.Equal(AimFireMode.Joystick, Data.aimFireMode);
         Assert.Null(GameObject.Find("AutoFireButton"));
-        Play.Run("click PauseButton", "click MainTabButton", "click AutoFireModeButton", "click ResumeButton", "wait 0.5");
+        Play.Run("click PauseButton", "click SettingsTabButton", "click AutoFireModeButton", "click ResumeButton", "wait 0.5");
         Assert.Equal(AimFireMode.AutoFire, Data.aimFireMode);
         Assert.NotNull(GameObject.Find("AutoFireButton"));
     }

@@ -114,6 +114,7 @@ public class WorldTests
     public void PauseStopsTimeSwitchesTabsLanguageAndVolumeAndResumeOrPauseKeyClosesIt()
     {
         Play.Level();
+        Animator main = Play.Find<Animator>("MainUI");
         Play.Run("wait 5", "click PauseButton", "wait 0.1");
         Assert.Null(Play.Shown("PauseButtonLabel"));
         Assert.True(Game.pause);
@@ -121,20 +122,23 @@ public class WorldTests
         Vector3 at = meteor.position;
         Play.Run("wait 1");
         Assert.Equal(at, meteor.position);
-        Play.Run("click MainTabButton");
+        Assert.Equal(new[] { "Open" }, Play.Find<Animator>("PauseUI").triggers);
+        Play.Run("click SettingsTabButton");
         Assert.Null(Play.Shown("PauseRestartButtonLabel"));
         Play.Run("click PauseSpanishButton", "slide PauseMusicSlider 0.3", "slide PauseSfxSlider 0.4");
-        Assert.Equal("SettingsTabButtonLabel: text \"Volver\"", Play.Shown("SettingsTabButtonLabel"));
+        Assert.Equal("MainTabButtonLabel: text \"Volver\"", Play.Shown("MainTabButtonLabel"));
         Assert.Equal(0.3f, Data.music);
         Assert.Equal(0.3f, Game.Get<AudioSystem>().GetMusicPoint().volume);
         Assert.Equal(0.4f, Data.sfx);
-        Play.Run("click PauseEnglishButton", "click SettingsTabButton");
-        Assert.Equal("MainTabButtonLabel: text \"Settings\"", Play.Shown("MainTabButtonLabel"));
+        Play.Run("click PauseEnglishButton", "click MainTabButton");
+        Assert.Equal("SettingsTabButtonLabel: text \"Settings\"", Play.Shown("SettingsTabButtonLabel"));
         Assert.NotNull(Play.Shown("PauseRestartButtonLabel"));
         Play.Run("click ResumeButton", "wait 0.1");
         Assert.False(Game.pause);
         Assert.NotNull(Play.Shown("PauseButtonLabel"));
-        Play.Run("click PauseButton", "wait 0.1", "key Pause");
+        Play.Run("click PauseButton", "wait 0.1");
+        Assert.Equal(new[] { "Close", "Close" }, main.triggers);
+        Play.Run("key Pause");
         Assert.Null(Play.Shown("ResumeButtonLabel"));
         Assert.False(Game.pause);
         Play.Run("wait 1");
