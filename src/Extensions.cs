@@ -66,7 +66,7 @@ public static class Extensions
 
     public static float DistanceTo(this Vector3 from, Vector3 to)
     {
-        return (from - to).sqrMagnitude * 0.5f;
+        return (from - to).magnitude;
     }
 
     public static bool At(this Vector3 from, Vector3 at)

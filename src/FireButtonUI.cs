@@ -75,7 +75,7 @@ public class FireButtonUI : MonoBehaviour, IBeginDragHandler, IDragHandler, IEnd
 		if (pointer == null) return player.transform.forward;
 
 		Ray ray = _cameraMain.ScreenPointToRay(pointer.position);
-		Plane plane = new Plane(Vector3.up, new Vector3(0, 0, player.position.y));
+		Plane plane = new Plane(Vector3.up, new Vector3(0, player.position.y, 0));
 		// The Raycast result is ignored; if the ray misses the plane, distance is zero and the
 		// point is the ray origin.
 		plane.Raycast(ray, out float distance);

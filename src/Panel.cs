@@ -15,11 +15,13 @@ public class Panel : EntityGameObject
 
     public void FadeIn()
     {
+        StopAllCoroutines();
         StartCoroutine(Fade(0f, 1f));
     }
 
     public void FadeOut()
     {
+        StopAllCoroutines();
         StartCoroutine(Fade(1f, 0f));
     }
 
