@@ -160,10 +160,10 @@ public class AudioSystem : MonoBehaviour
         AudioPoint[] points = instance.GetSFXPoint();
         for (int i = 0; i < points.Length; i++)
         {
-            // Stops at the first idle point, so only the busy points before it get the new volume.
+            // Idle points are skipped; they take the saved volume when they are played.
             if (!points[i].isPlaying)
             {
-                return;
+                continue;
             }
 
             points[i].volume = Data.sfx;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Shakes the camera rig on kills and then restores its starting height.
+/// Shakes the camera rig on kills and then restores its starting position.
 /// </summary>
 public class CameraRoot : EntityTransform
 {
@@ -22,14 +22,13 @@ public class CameraRoot : EntityTransform
 
     public void Shake()
     {
-        // The shake moves all axes, so the height is reset afterwards to stop drift.
+        // The shake moves all axes and a shake started during another ends off its start, so the
+        // starting position is put back afterwards to stop drift.
         transform.DOShakePosition(0.5f, 0.5f, 10, 90f, false, true).OnComplete(ResetHeight);
     }
 
     private void ResetHeight()
     {
-        Vector3 pos = position;
-        pos.y = awakePosition.y;
-        position = pos;
+        position = awakePosition;
     }
 }

@@ -62,6 +62,12 @@ public class Limit : EntityTransform
         }
 
         Vector3[] arr = GetPoints();
+        // The ellipse's last point repeats its first and the walls wrap on their own, so it is left
+        // out.
+        if (arr.Length > 1 && arr[arr.Length - 1] == arr[0])
+        {
+            System.Array.Resize(ref arr, arr.Length - 1);
+        }
 
         // Centroid of the points. Each wall turns toward it, and the gizmo draws it.
         center = Vector3.zero;

@@ -23,11 +23,11 @@ public class EditorDataTests
         limit.CreateColliders();
         Vector3[] p = limit.GetPoints();
         OnEllipse(p, 16, 45f, 35f);
-        Assert.Equal(17, limit.childCount);
-        Vector3 center = p.Aggregate(Vector3.zero, (a, b) => a + b) / 17f;
-        for (int i = 0; i < 17; i++)
+        Assert.Equal(16, limit.childCount);
+        Vector3 center = p.Take(16).Aggregate(Vector3.zero, (a, b) => a + b) / 16f;
+        for (int i = 0; i < 16; i++)
         {
-            Vector3 next = p[(i + 1) % 17];
+            Vector3 next = p[(i + 1) % 16];
             Transform wall = limit.GetChild(i);
             Assert.True(Vector3.Distance((p[i] + next) / 2f, wall.position) < 1e-3f);
             Assert.Equal(Vector3.Distance(p[i], next), wall.GetComponent<BoxCollider>().size.x, 3);
