@@ -53,15 +53,15 @@ public class AudioSystem : MonoBehaviour
     private void Initialize()
     {
         // The music parent holds exactly one point; GetMusicPoint returns the first found.
-        GameObject instance = Instantiate(original, musicParent);
-        AudioPoint point = instance.GetComponent<AudioPoint>();
+        GameObject pointObject = Instantiate(original, musicParent);
+        AudioPoint point = pointObject.GetComponent<AudioPoint>();
         point.type = AudioType.Music;
         point.SetDefaults();
 
         for (int i = 0; i < startAmount; i++)
         {
-            instance = Instantiate(original, sfxParent);
-            point = instance.GetComponent<AudioPoint>();
+            pointObject = Instantiate(original, sfxParent);
+            point = pointObject.GetComponent<AudioPoint>();
             point.type = AudioType.SFX;
             point.SetDefaults();
         }
@@ -141,9 +141,9 @@ public class AudioSystem : MonoBehaviour
     {
         // New points get no SetDefaults until played, and the one-shot methods apply their own
         // settings.
-        GameObject instance = Instantiate(original, sfxParent);
+        GameObject pointObject = Instantiate(original, sfxParent);
 
-        AudioPoint point = instance.GetComponent<AudioPoint>();
+        AudioPoint point = pointObject.GetComponent<AudioPoint>();
         point.type = AudioType.SFX;
 
         return point;

@@ -24,10 +24,10 @@ public class CameraRoot : EntityTransform
     {
         // The shake moves all axes and a shake started during another ends off its start, so the
         // starting position is put back afterwards to stop drift.
-        transform.DOShakePosition(0.5f, 0.5f, 10, 90f, false, true).OnComplete(ResetHeight);
+        transform.DOShakePosition(0.5f, 0.5f, 10, 90f, false, true).OnComplete(ResetPosition);
     }
 
-    private void ResetHeight()
+    private void ResetPosition()
     {
         position = awakePosition;
     }

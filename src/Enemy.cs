@@ -191,16 +191,16 @@ public class Enemy : EntityTransform
 
     private void ReadBehaviourLine()
     {
-        string checker = _behaviourStates.GetLine(LineOption.IncrementLoop);
-        string state_ = _behaviourStates.GetFromLine<string>(checker, "S");
+        string line = _behaviourStates.GetLine(LineOption.IncrementLoop);
+        string stateName = _behaviourStates.GetFromLine<string>(line, "S");
 
         // An empty or missing state name leaves the current state and timer untouched; the next
         // frame reads the following line.
-        if (state_ == null || state_.Length == 0 || state_ == string.Empty) { return; }
+        if (stateName == null || stateName.Length == 0 || stateName == string.Empty) { return; }
 
-        float time = _behaviourStates.GetFromLine<float>(checker, "T");
+        float time = _behaviourStates.GetFromLine<float>(line, "T");
 
-        SetState(state_, time);
+        SetState(stateName, time);
     }
 
     private void SetState(string name, float time)

@@ -57,12 +57,12 @@ public class EntityTransform : EntityGameObject
 
     public void Slerp(Vector3 target, float speed)
     {
-        Vector3 distance = (target - position).normalized;
+        Vector3 direction = (target - position).normalized;
         // A target at this position gives a zero vector, which LookRotation cannot use.
-        if (distance.sqrMagnitude == 0) return;
+        if (direction.sqrMagnitude == 0) return;
 
         // cacluate rotation from the direction
-        Quaternion rotation = Quaternion.LookRotation(distance, Vector3.up);
+        Quaternion rotation = Quaternion.LookRotation(direction, Vector3.up);
 
         // slerp the rotation
         this.rotation = Quaternion.Slerp(this.rotation, rotation, Time.deltaTime * speed);

@@ -49,9 +49,9 @@ public class FX : MonoBehaviour
         GradientAlphaKey[] alphakey = new GradientAlphaKey[colors.Length];
         for (int i = 0; i < colors.Length; i++)
         {
-            float inv = (float)(i + 1) / (float)colors.Length;
-            colorkey[i] = new GradientColorKey(colors[i], inv);
-            alphakey[i] = new GradientAlphaKey(1.0f, inv);
+            float time = (float)(i + 1) / (float)colors.Length;
+            colorkey[i] = new GradientColorKey(colors[i], time);
+            alphakey[i] = new GradientAlphaKey(1.0f, time);
         }
         gradient.SetKeys(colorkey, alphakey);
         ParticleSystem.MainModule main = _destroy.main;

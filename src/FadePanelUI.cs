@@ -15,16 +15,16 @@ public class FadePanelUI : EntityGameObject
 		[SerializeField] ButtonUI button;
 		[SerializeField] FadePanelUI target;
 
-		FadePanelUI owener;
+		FadePanelUI owner;
 		OnClick close;
 
 		/// <summary>
-		/// Must run before Close is called, or owener is null. The handler is made once here, so
+		/// Must run before Close is called, or owner is null. The handler is made once here, so
 		/// Unbind removes the same one that Bind added.
 		/// </summary>
-		public void Initialize(FadePanelUI owener)
+		public void Initialize(FadePanelUI owner)
 		{
-			this.owener = owener;
+			this.owner = owner;
 			close = Close;
 		}
 
@@ -42,8 +42,8 @@ public class FadePanelUI : EntityGameObject
 		{
 			// fadeClose only fires the Close trigger; the panel stays active until something calls
 			// CloseInternal.
-			if (fadeClose) owener.Close();
-			else owener.CloseInternal();
+			if (fadeClose) owner.Close();
+			else owner.CloseInternal();
 
 			if (null == target) return;
 			target.SetActive(true);

@@ -67,11 +67,11 @@ public class GameplayPanelUI : FadePanelUI
 	void Continue()
 	{
 		ShowOptions option = new ShowOptions();
-		option.resultCallback = ContinureReward;
+		option.resultCallback = ContinueReward;
 		Advertisement.Show("rewardedVideo", option);
 	}
 
-	void ContinureReward(ShowResult result)
+	void ContinueReward(ShowResult result)
 	{
 		// The panel is only hidden when the rewarded video was watched to the end.
 		if (result == ShowResult.Finished)

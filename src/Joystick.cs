@@ -11,7 +11,7 @@ public class Joystick : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, I
 
     private bool down;
     private Vector3 offset;
-    private Vector3 spBottom;
+    private Vector3 bottomStart;
 
     public Vector3 axis { get; protected set; }
 
@@ -88,7 +88,7 @@ public class Joystick : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, I
 
         if(false == stationary)
         {
-            bottom.position = spBottom;
+            bottom.position = bottomStart;
         }
 
         top.localPosition = Vector3.zero;
@@ -115,7 +115,7 @@ public class Joystick : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, I
         // This is the rest position that a floating base returns to on release.
         if(false == stationary)
         {
-            spBottom = bottom.transform.position;
+            bottomStart = bottom.transform.position;
         }
     }
 
