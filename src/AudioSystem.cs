@@ -44,7 +44,7 @@ public class AudioSystem : MonoBehaviour
 
         // Only the registered instance unregisters, so a destroyed duplicate leaves the original
         // in place.
-        if ((bool)instance && instance == this)
+        if (instance && instance == this)
         {
             Game.Remove(this);
         }

@@ -100,8 +100,7 @@ public class Background : EntityTransform
 
     private Vector3 GetPosition(float x, float y, float z)
     {
-        Vector3 position = new Vector3(x * _spacing.x, y * _spacing.y, z * _spacing.z);
-        return position;
+        return new Vector3(x * _spacing.x, y * _spacing.y, z * _spacing.z);
     }
 
     private Vector3 GetSize()

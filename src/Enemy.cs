@@ -155,7 +155,7 @@ public class Enemy : EntityTransform
         Pool pool = world.GetItemPool(_itemType);
         if (pool == null) { return; }
 
-        Item item = pool.Get<Item>(position);
+        pool.Get<Item>(position);
     }
 
     #region MOVEMENT
@@ -163,7 +163,7 @@ public class Enemy : EntityTransform
     private void Move()
     {
         // Stands still while firing or once within 5.5 units of the player.
-        move = ((!firing) && SqrMagGreater(player.position, distance));
+        move = !firing && SqrMagGreater(player.position, distance);
         direction = (player.position - position).normalized;
 
         if (Physics.Raycast(position, direction, out RaycastHit hit, avoidanceDistance))
@@ -174,7 +174,7 @@ public class Enemy : EntityTransform
         }
         direction.y = 0;
 
-        float target = (move == true) ? speed : 0f;
+        float target = move ? speed : 0f;
         // With acceleration 10, reaching the speed of 5 from rest takes half a second.
         velocity = Mathf.MoveTowards(velocity, target, Time.deltaTime * acceleration);
 
@@ -196,7 +196,7 @@ public class Enemy : EntityTransform
 
         // An empty or missing state name leaves the current state and timer untouched; the next
         // frame reads the following line.
-        if (stateName == null || stateName.Length == 0 || stateName == string.Empty) { return; }
+        if (string.IsNullOrEmpty(stateName)) { return; }
 
         float time = _behaviourStates.GetFromLine<float>(line, "T");
 

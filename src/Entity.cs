@@ -93,7 +93,7 @@ public class Entity : MonoBehaviour
         {
             // Surplus damage is not carried over here; if the shield is still above zero the hit
             // ends, otherwise the full damage is applied to health below.
-            shield = Mathf.Max(0, shield -= damage);
+            shield = Mathf.Max(0, shield - damage);
             ShieldHit();
         }
 
@@ -102,11 +102,11 @@ public class Entity : MonoBehaviour
         if (shield > 0)
             return;
 
-        health = Mathf.Max(0, health -= damage);
+        health = Mathf.Max(0, health - damage);
 
         // The alive check makes the kill sound and onKill fire only once; later hits at zero
         // health take the else branch and just blink.
-        if (health == 0 && alive == true)
+        if (health == 0 && alive)
         {
             Hit();
             Kill();

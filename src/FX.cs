@@ -49,7 +49,7 @@ public class FX : MonoBehaviour
         GradientAlphaKey[] alphakey = new GradientAlphaKey[colors.Length];
         for (int i = 0; i < colors.Length; i++)
         {
-            float time = (float)(i + 1) / (float)colors.Length;
+            float time = (i + 1) / (float)colors.Length;
             colorkey[i] = new GradientColorKey(colors[i], time);
             alphakey[i] = new GradientAlphaKey(1.0f, time);
         }

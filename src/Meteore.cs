@@ -53,8 +53,7 @@ public class Meteore : EntityTransform
     private void OnCollisionEnter(Collision other)
     {
         Die();
-        Collider c = other.collider;
-        Entity e = c.GetComponent<Entity>();
+        Entity e = other.collider.GetComponent<Entity>();
         if(null == e)
         {
             return;

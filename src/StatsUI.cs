@@ -59,8 +59,7 @@ public class StatsUI : EntityGameObject
 
 	void UpdateBackSlider()
 	{
-		var f = Time.deltaTime * _speed;
-		_backBar.fillAmount = Mathf.MoveTowards(_backBar.fillAmount, _value, f);
+		_backBar.fillAmount = Mathf.MoveTowards(_backBar.fillAmount, _value, Time.deltaTime * _speed);
 	}
 
 	public void SetText(float value, float max)
